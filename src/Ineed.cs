@@ -113,9 +113,8 @@ public class Ineed : MonoBehaviour
             easy.me.finish("you Win");
         }
 
-        // Buying everything at its cheapest leaves money at exactly 0, so this check also runs
-        // after a win.
-        if (money<= 0)
+        // Buying everything at its cheapest leaves money at exactly 0, which is a win, not a loss.
+        else if (money<= 0)
         {
             easy.me.finish("you lose");
         }

@@ -49,7 +49,6 @@ public class Utilise : MonoBehaviour {
 	public void Action () {
 		StartCoroutine("Routine");
 		bt.gameObject.SetActive(false);
-		ready = true;
 	}
 
 	/// <summary>
@@ -108,7 +107,7 @@ public class Utilise : MonoBehaviour {
 		}
 	}
 
-	public void OnTriggerExist(Collider other) {
+	public void OnTriggerExit(Collider other) {
 		if (other.transform.root.gameObject == easy.me.iam) {
 			if (meca != null) {
 				bt.gameObject.SetActive(false);
