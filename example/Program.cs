@@ -1,5 +1,4 @@
-// The start: `dotnet run --project example -- JOB` builds that job's scene, runs its frames as Play
-// does, does what the player does and prints what happens.
+// The start: builds a job's scene, plays it as Unity would, acts as the player and prints what happens.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -14,18 +13,17 @@ switch (args.Length > 0 ? args [0] : "") {
 case "ads":
 	Addme ads = Scenes.Ads ();
 	Host.Frame ();
-	ads.ShowRewardVideo ();
-	Say ("money " + GameManager.me.money);
-	ads.ShowRewardVideo ();
-	Say ($"money {GameManager.me.money}, rewarded video ready {ads.IsRewardedVideoAdReady}");
+	for (int i = 0; i < 2; i++) {
+		ads.ShowRewardVideo ();
+		Say ($"money {GameManager.me.money}, rewarded video ready {ads.IsRewardedVideoAdReady}");
+	}
 	ads.Show_Add ();
 	SceneManager.LoadScene ("next");
 	break;
 case "trajectory":
 	LineRenderer line = Scenes.Trajectory ().sightLine;
 	Host.Frame ();
-	Say ($"segments {string.Join (" ", line.GetComponent<Calcul_trajectoire> ().segments)}, hitObject {line.GetComponent<Calcul_trajectoire> ().hitObject.name}");
-	Say ($"line from {line.startColor} to {line.endColor}: {string.Join (" ", line.positions)}");
+	Say ($"hitObject {line.GetComponent<Calcul_trajectoire> ().hitObject.name}, line from {line.startColor} to {line.endColor}: {string.Join (" ", line.positions)}");
 	break;
 case "timer":
 	Text shown = Scenes.Timer ().GetComponent<Text> ();
@@ -59,9 +57,8 @@ case "keeper":
 	FootBall_Team team = UnityEngine.Object.FindObjectOfType<FootBall_Team> ();
 	void Keeper (string step, float seconds) {
 		Host.Run (seconds);
-		Say ($"{step}: keeper at {keeper.transform.position}, velocity {keeper.rig.velocity}, target at {keeper.Target.position}, states {string.Join (" ", keepers.Select (k => k.ff))}, ball heading {keeper.ballon.direction}, WhoPlay {team.WhoPlay?.name}");
+		Say ($"{step}: keeper {keeper.transform.position} target {keeper.Target.position}, {string.Join (" ", keepers.Select (k => k.ff))}, ball heading {keeper.ballon.direction}, WhoPlay {team.WhoPlay?.name}");
 	}
-	Keeper ("start", 0.02f);
 	keeper.ff = foot.Runne;
 	Keeper ("Runne", 1);
 	keeper.ff = foot.Goalkick;
@@ -74,26 +71,20 @@ case "keeper":
 	Keeper ("TryJump toward " + keeper.check_jump (), 0.6f);
 	keeper.Resest ();
 	Keeper ("Resest", 0);
-	Input.mouse = true;
-	for (int i = 0; i < 30; i++) {
+	for (int i = 0; i < 31; i++) {
+		Input.mouse = i < 30;
 		keeper.Controle ();
 		Host.Frame ();
 	}
-	Input.mouse = false;
-	keeper.Controle ();
 	Say ($"Controle held 30 frames: wood {GameManager.me.wood}, shoot {keeper.shoot}");
 	break;
 case "shop":
 	Ineed need = Scenes.Shop ();
 	Host.Run (0.2f);
 	Say ("prices " + string.Join (" ", need.button.Select ((b, i) => b.sprite.name + " " + need.Price [i])));
-	need.button [0].transform.position = need.transform.position;
-	Host.Frame ();
-	Say ("item 0 on the counter shows price " + need.txt_price.text);
 	foreach (Sprite want in need.img_need.ToList ()) {
-		int cheapest = Enumerable.Range (0, need.button.Count).Where (j => need.button [j].sprite == want).OrderBy (j => need.Price [j]).First ();
-		need.button [cheapest].GetComponent<Button> ().onClick.Invoke ();
-		Say ($"bought {want.name} ({cheapest}): money {need.money}, left {string.Join (" ", need.img_need.Select (s => s.name))}");
+		need.button.Where (b => b.sprite == want).OrderBy (b => need.Price [need.button.IndexOf (b)]).First ().GetComponent<Button> ().onClick.Invoke ();
+		Say ($"bought {want.name}: money {need.money}, left {string.Join (" ", need.img_need.Select (s => s.name))}");
 	}
 	break;
 case "training":
@@ -102,7 +93,7 @@ case "training":
 	void Training (string step, Vector3 to, float seconds) {
 		me.transform.position = to;
 		Host.Run (seconds);
-		Say ($"{step}: button {spot.bt.gameObject.activeSelf}, player at {me.transform.position}, stats {GameManager.me.perso [0].atk} {GameManager.me.perso [0].def}, score {easy.me.score}, ready {spot.ready}");
+		Say ($"{step}: button {spot.bt.gameObject.activeSelf}, player {me.transform.position}, atk {GameManager.me.perso [0].atk} def {GameManager.me.perso [0].def}, score {easy.me.score}");
 	}
 	Training ("walked in", spot.transform.position, 0.04f);
 	spot.bt.onClick.Invoke ();

@@ -1,5 +1,4 @@
-// The scenes of the nine jobs, as the editor holds them: objects, components and the Inspector's
-// values. Each one starts a new world.
+// The jobs' scenes as the editor holds them: objects, components, the Inspector's values.
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -11,6 +10,10 @@ public static class Scenes {
 		g.transform.position = at;
 		g.transform.parent = parent;
 		return g;
+	}
+
+	static GameManager Manager () {
+		return new GameObject ("GameManager").AddComponent<GameManager> ();
 	}
 
 	static Text Label (string name) {
@@ -25,18 +28,23 @@ public static class Scenes {
 
 	public static Addme Ads () {
 		Host.Reset ();
-		new GameObject ("GameManager").AddComponent<GameManager> ();
+		Manager ();
 		return new GameObject ("Addme").AddComponent<Addme> ();
+	}
+
+	static Calcul_trajectoire Ball (Vector3 at, Vector3 direction) {
+		GameObject ball = Place ("ball", at);
+		Calcul_trajectoire path = ball.AddComponent<Calcul_trajectoire> ();
+		path.ball = ball.AddComponent<Ballon> ();
+		path.ball.direction = direction;
+		path.Strength = 250;
+		return path;
 	}
 
 	public static Calcul_trajectoire Trajectory () {
 		Host.Reset ();
-		GameObject ball = new GameObject ("ball");
-		Calcul_trajectoire path = ball.AddComponent<Calcul_trajectoire> ();
-		path.ball = ball.AddComponent<Ballon> ();
-		path.ball.direction = Vector3.right;
-		path.sightLine = ball.AddComponent<LineRenderer> ();
-		path.Strength = 250;
+		Calcul_trajectoire path = Ball (Vector3.zero, Vector3.right);
+		path.sightLine = path.gameObject.AddComponent<LineRenderer> ();
 		path.layer = 1 << 8;
 		GameObject wall = Place ("wall", new Vector3 (5, 0, 0));
 		wall.layer = 8;
@@ -51,7 +59,7 @@ public static class Scenes {
 		return timer.AddComponent<CoolDownTiming> ();
 	}
 
-	// The human at the origin facing +z, the bot 10 ahead facing back; the ball at the human's feet.
+	// The bot stands 10 ahead of the human, facing it.
 	public static DiskPlayer Disk () {
 		Host.Reset ();
 		GameObject ball = new GameObject ("ball");
@@ -73,7 +81,6 @@ public static class Scenes {
 		return d;
 	}
 
-	// Three checkpoints along +z; the player's collider sits on a child of its tagged root.
 	public static GameObject Checkpoints () {
 		Host.Reset ();
 		new GameObject ("easy").AddComponent<easy> ().txt_end = Label ("end");
@@ -88,16 +95,11 @@ public static class Scenes {
 		return player;
 	}
 
-	// Two keepers of team 0, one bot of team 1, the ball far from all of them.
 	public static FootBall_Gardien[] Keeper () {
 		Host.Reset ();
-		new GameObject ("GameManager").AddComponent<GameManager> ();
+		Manager ();
 		new GameObject ("team").AddComponent<FootBall_Team> ().ready = true;
-		GameObject ball = Place ("ball", new Vector3 (0, 0, 20));
-		Calcul_trajectoire path = ball.AddComponent<Calcul_trajectoire> ();
-		path.ball = ball.AddComponent<Ballon> ();
-		path.ball.direction = -Vector3.right;
-		path.Strength = 250;
+		Ball (new Vector3 (0, 0, 20), -Vector3.right);
 		return new [] { Gardien ("keeper", new Vector3 (-10, 0, 0), 0), Gardien ("mate", new Vector3 (-5, 0, 3), 0), Gardien ("bot", new Vector3 (10, 0, 0), 1) };
 	}
 
@@ -112,10 +114,10 @@ public static class Scenes {
 		return g;
 	}
 
-	// Four shelf items, two of them the same sprite, away from the shop's trigger at -z.
+	// Four shelf items, two of them apples.
 	public static Ineed Shop () {
 		Host.Reset ();
-		new GameObject ("GameManager").AddComponent<GameManager> ().inlevel = 2;
+		Manager ().inlevel = 2;
 		new GameObject ("easy").AddComponent<easy> ().txt_end = Label ("end");
 		Sounds ();
 		GameObject shop = Place ("shop", new Vector3 (0, 0, -10));
@@ -139,10 +141,9 @@ public static class Scenes {
 		return need;
 	}
 
-	// The player stands at the origin, the spot 5 ahead, its bench 3 to the side.
 	public static Utilise Training () {
 		Host.Reset ();
-		new GameObject ("GameManager").AddComponent<GameManager> ().perso.Add (new GameManager.stat { atk = 95, def = 3, speed = 50, nitro = 50 });
+		Manager ().perso.Add (new GameManager.stat { atk = 95, def = 3, speed = 50, nitro = 50 });
 		GameObject player = new GameObject ("player");
 		player.AddComponent<NavMeshAgent> ();
 		player.AddComponent<BoxCollider> ();
@@ -163,7 +164,6 @@ public static class Scenes {
 		return use;
 	}
 
-	// A triangle of white, white and grey vertices; the gradient runs from red to blue.
 	public static Mesh Colour () {
 		Host.Reset ();
 		GameObject g = new GameObject ("mesh");

@@ -25,7 +25,6 @@ public class AndroidAdMobController : Singleton<AndroidAdMobController> {
 		Debug.Log("AdMob rewarded video loaded " + videoId);
 		OnRewardedVideoLoaded?.Invoke();
 	}
-	// The viewer watches the video and closes it.
 	public void ShowRewardedVideo() {
 		if (!videoReady) return;
 		videoReady = false;

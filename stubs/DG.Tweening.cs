@@ -1,5 +1,4 @@
-// Replacement for DOTween (DG.Tweening), written from the scripts' calls: the jump tween and DOKill,
-// stepped by the frame loop through a component on the tweened object.
+// Replacement for DOTween (DG.Tweening): the jump tween and DOKill, stepped by the frame loop.
 using System;
 using UnityEngine;
 
@@ -14,13 +13,12 @@ namespace DG.Tweening {
 			j.duration = duration;
 		}
 
-		// Stops the object's tweens where they are.
 		public static void DOKill(this Component target) {
 			foreach (Jump j in target.GetComponentsInChildren<Jump>()) j.enabled = false;
 		}
 	}
 
-	// Moves from its start to its end over the duration, rising and falling numJumps times.
+	// Rises and falls numJumps times on the way to its end.
 	public class Jump : MonoBehaviour {
 		public Vector3 from, to;
 		public float power, duration, time;

@@ -1,6 +1,5 @@
-// Stand-in for Unity's physics, rendering, audio and animation components (UnityEngine), its UI
-// (UnityEngine.UI, UnityEngine.Events), navigation (UnityEngine.AI) and scene loading
-// (UnityEngine.SceneManagement). Nothing is drawn or heard: sounds are printed.
+// Stand-in for Unity's physics, rendering, audio, animation, UI, navigation and scene loading
+// (UnityEngine and its .Events, .UI, .AI, .SceneManagement). Nothing is drawn; sounds are printed.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -19,8 +18,7 @@ namespace UnityEngine {
 		public Vector3 size = new Vector3(1, 1, 1);
 		internal Vector3 min => transform.position + center - size / 2;
 		internal bool Overlaps(BoxCollider other) {
-			Vector3 d = min + size / 2 - other.min - other.size / 2;
-			for (int k = 0; k < 3; k++) if (Math.Abs(d[k]) >= (size[k] + other.size[k]) / 2) return false;
+			for (int k = 0; k < 3; k++) if (min[k] >= other.min[k] + other.size[k] || other.min[k] >= min[k] + size[k]) return false;
 			return true;
 		}
 	}
@@ -40,8 +38,7 @@ namespace UnityEngine {
 	public static class Physics {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-		// The nearest box on an active object of a layer in the mask, entered within maxDistance by
-		// a ray that starts outside it.
+		// The nearest box on the mask's layers that the ray enters from outside within maxDistance.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) {
 			hitInfo = new RaycastHit { distance = maxDistance };
 			Vector3 d = direction.normalized;
@@ -83,7 +80,7 @@ namespace UnityEngine {
 	}
 
 	public class MeshFilter : Component {
-		public Mesh mesh = new Mesh();
+		public Mesh mesh = new();
 	}
 
 	public struct GradientColorKey {
@@ -127,8 +124,8 @@ namespace UnityEngine {
 	public class Animator : Behaviour {
 		string state = "";
 		double since;
-		Dictionary<string, float> floats = new Dictionary<string, float>();
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		Dictionary<string, float> floats = new();
+		Dictionary<string, bool> bools = new();
 		public void Play(string stateName) { state = stateName; since = Host.now; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state, normalizedTime = (float)(Host.now - since) }; }
 		public void SetFloat(string name, float value) => floats[name] = value;
@@ -159,7 +156,7 @@ namespace UnityEngine.UI {
 	}
 
 	public class Button : MonoBehaviour {
-		public UnityEvent onClick = new UnityEvent();
+		public UnityEvent onClick = new();
 	}
 }
 

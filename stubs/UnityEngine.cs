@@ -19,7 +19,7 @@ namespace UnityEngine {
 		public int layer;
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform;
-		internal List<Component> components = new List<Component>();
+		internal List<Component> components = new();
 		public GameObject(string name = "New Game Object") {
 			this.name = name;
 			Host.objects.Add(this);
@@ -28,8 +28,8 @@ namespace UnityEngine {
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value) => activeSelf = value;
 
-		// Like the editor's serializer, fills a script's still-null lists, arrays, strings and
-		// [Serializable] classes with empty ones, then runs Awake.
+		// As the serializer does, fills a script's null lists, arrays, strings and [Serializable]
+		// classes, then runs Awake.
 		public T AddComponent<T>() where T : Component, new() {
 			T c = new T { gameObject = this };
 			components.Add(c);
@@ -38,7 +38,7 @@ namespace UnityEngine {
 					Type t = f.FieldType;
 					if (t == typeof(string)) f.SetValue(c, "");
 					else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-					else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) || t.IsDefined(typeof(SerializableAttribute), false) && t.IsClass && !typeof(Delegate).IsAssignableFrom(t)) f.SetValue(c, Activator.CreateInstance(t));
+					else if (t.IsGenericType || t.IsDefined(typeof(SerializableAttribute), false) && !t.IsSubclassOf(typeof(Delegate))) f.SetValue(c, Activator.CreateInstance(t));
 				}
 				b.Call("Awake");
 			}
@@ -67,7 +67,7 @@ namespace UnityEngine {
 	public class Transform : Component {
 		Vector3 local;
 		Transform up;
-		internal List<Transform> children = new List<Transform>();
+		internal List<Transform> children = new();
 		public Quaternion rotation = Quaternion.identity;
 		public Vector3 position {
 			get => up == null ? local : up.position + local;
@@ -88,7 +88,11 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
-		public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Host.now + time));
+		public void Invoke(string methodName, float time) => Host.Resume(Later(methodName, time));
+		IEnumerator Later(string methodName, float time) {
+			yield return new WaitForSeconds(time);
+			Call(methodName);
+		}
 		public void StartCoroutine(string methodName, object value = null) => StartCoroutine((IEnumerator)Call(methodName, value));
 		public void StartCoroutine(IEnumerator routine) => Host.Resume(routine);
 		internal object Call(string methodName, object value = null) {
@@ -134,23 +138,22 @@ namespace UnityEngine {
 
 	// Stand-in only: the scene's objects and the frame loop, in Unity's order.
 	public static class Host {
-		internal static List<GameObject> objects = new List<GameObject>();
-		internal static HashSet<GameObject> kept = new HashSet<GameObject>();
-		internal static List<(MonoBehaviour b, string m, double due)> invokes = new List<(MonoBehaviour, string, double)>();
-		static List<(IEnumerator r, object y, int f)> waits = new List<(IEnumerator, object, int)>();
-		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
+		internal static List<GameObject> objects = new();
+		internal static HashSet<GameObject> kept = new();
+		static List<(IEnumerator r, object y, int f)> waits = new();
+		static HashSet<(BoxCollider, BoxCollider)> touching = new();
 		internal static double now;
 		static int frame;
 
 		public static void Reset() {
-			objects.Clear(); kept.Clear(); invokes.Clear(); waits.Clear(); touching.Clear();
+			objects.Clear(); kept.Clear(); waits.Clear(); touching.Clear();
 			now = frame = 0;
 			Input.mouse = Input.was = false;
 			SceneManagement.SceneManager.sceneLoaded = null;
 		}
 
-		public static void Run(float seconds, float dt = 0.02f) {
-			for (int i = (int)Math.Round(seconds / dt); i > 0; i--) Frame(dt);
+		public static void Run(float seconds) {
+			for (int i = (int)Math.Round(seconds / 0.02); i > 0; i--) Frame();
 		}
 
 		public static void Frame(float dt = 0.02f) {
@@ -165,10 +168,6 @@ namespace UnityEngine {
 			foreach (Rigidbody r in Object.FindObjectsOfType<Rigidbody>()) r.transform.position += r.velocity * dt;
 			Triggers();
 			Send("Update");
-			foreach (var i in invokes.Where(i => i.due <= now + 1e-5).ToList()) {
-				invokes.Remove(i);
-				i.b.Call(i.m);
-			}
 			Wake(w => w.y == null ? w.f < frame : w.y is WaitForSeconds s && s.due <= now + 1e-5);
 			Wake(w => w.y is WaitForEndOfFrame);
 			Input.was = Input.mouse;

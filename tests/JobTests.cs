@@ -1,5 +1,4 @@
-// A test a job through the example's scenes, then the rules the jobs rest on. The world is static:
-// the tests run one at a time.
+// The world is static: the tests run one at a time.
 using System;
 using System.IO;
 using System.Linq;
@@ -19,7 +18,7 @@ public class JobTests {
 	}
 
 	int Said (string what) {
-		return log.ToString ().Split ('\n').Count (line => line.Contains (what));
+		return log.ToString ().Split (what).Length - 1;
 	}
 
 	static void Release () {
@@ -117,25 +116,21 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Disk_no_catch_for_a_quarter_second_after_a_shot () {
+	public void Disk_catches_within_2_on_the_ground_but_not_just_after_a_shot () {
 		DiskPlayer human = Scenes.Disk ();
-		Host.Frame ();
-		human.ball.speed = 0;
+		Ballon ball = UnityEngine.Object.FindObjectOfType<Ballon> ();
+		ball.speed = 0;
+		ball.transform.position = new Vector3 (0, 5, 2.1f);
 		Release ();
+		Assert.Null (ball.follow);
+		Assert.False (human.trow);
+		ball.transform.position = new Vector3 (0, 5, 1.9f);
+		Release ();
+		Assert.True (human.trow);
 		Host.Run (0.2f);
-		Assert.Null (human.ball.follow);
+		Assert.Null (ball.follow);
 		Host.Run (0.1f);
-		Assert.Same (human.follower.gameObject, human.ball.follow);
-	}
-
-	[Theory]
-	[InlineData (1.9f, true)]
-	[InlineData (2.1f, false)]
-	public void Disk_catches_within_2_on_the_ground (float z, bool caught) {
-		DiskPlayer human = Scenes.Disk ();
-		UnityEngine.Object.FindObjectOfType<Ballon> ().transform.position = new Vector3 (0, 5, z);
-		Release ();
-		Assert.Equal (caught, human.trow);
+		Assert.Same (human.follower.gameObject, ball.follow);
 	}
 
 	[Theory]
@@ -173,20 +168,21 @@ public class JobTests {
 		FootBall_Gardien[] keepers = Scenes.Keeper ();
 		FootBall_Team team = UnityEngine.Object.FindObjectOfType<FootBall_Team> ();
 		Host.Frame ();
-		Vector3 direction = keepers [0].ballon.direction;
+		Ballon ball = keepers [0].ballon;
+		Vector3 direction = ball.direction;
 		keepers [0].ff = foot.Goalkick;
 		Host.Run (0.4f);
 		Assert.True (keepers [0].meca.GetCurrentAnimatorStateInfo (0).IsName ("Base Layer.SoccerPassHeavy"));
-		Assert.Equal (direction, keepers [0].ballon.direction);
+		Assert.Equal (direction, ball.direction);
 		Host.Run (0.2f);
-		Assert.Equal (1, keepers [0].ballon.direction.x, 3);
+		Assert.Equal (1, ball.direction.x, 3);
 		Assert.Same (keepers [0], team.WhoPlay);
 		Assert.All (keepers, k => Assert.Equal (foot.Runne, k.ff));
 		team.Set_All (foot.off);
 		keepers [1].ff = foot.Touche;
 		Host.Run (0.6f);
 		Assert.True (keepers [1].meca.GetCurrentAnimatorStateInfo (0).IsName ("SoccerKeeperThrow"));
-		Assert.Equal (2, keepers [0].ballon.direction.z / keepers [0].ballon.direction.x, 1);
+		Assert.Equal (2, ball.direction.z / ball.direction.x, 1);
 		Assert.Same (keepers [1], team.WhoPlay);
 		Assert.All (keepers, k => Assert.Equal (foot.Runne, k.ff));
 	}
