@@ -112,7 +112,6 @@ public class Ineed : MonoBehaviour
             easy.me.youwin = true;
             easy.me.finish("you Win");
         }
-
         // Buying everything at its cheapest leaves money at exactly 0, which is a win, not a loss.
         else if (money<= 0)
         {
