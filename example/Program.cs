@@ -18,7 +18,7 @@ case "ads":
 		Say ($"money {GameManager.me.money}, rewarded video ready {ads.IsRewardedVideoAdReady}");
 	}
 	ads.Show_Add ();
-	SceneManager.LoadScene ("next");
+	SceneManager.LoadScene ("next", () => new GameObject ("Addme").AddComponent<Addme> ());
 	break;
 case "trajectory":
 	LineRenderer line = Scenes.Trajectory ().sightLine;

@@ -59,7 +59,6 @@ public static class Scenes {
 		return timer.AddComponent<CoolDownTiming> ();
 	}
 
-	// The bot stands 10 ahead of the human, facing it.
 	public static DiskPlayer Disk () {
 		Host.Reset ();
 		GameObject ball = new GameObject ("ball");
@@ -114,7 +113,6 @@ public static class Scenes {
 		return g;
 	}
 
-	// Four shelf items, two of them apples.
 	public static Ineed Shop () {
 		Host.Reset ();
 		Manager ().inlevel = 2;

@@ -89,6 +89,11 @@ public class Addme : MonoBehaviour {
 		Singleton<AndroidAdMobController> .Instance.ShowInterstitialAd();
 		Load_Add();
 	}
+	void OnDestroy () {
+		SceneManager.sceneLoaded -= OnLevelChange;
+		Singleton<AndroidAdMobController>.Instance.OnRewardedVideoLoaded -= HandleOnRewardedVideoLoaded;
+		Singleton<AndroidAdMobController>.Instance.OnRewardedVideoAdClosed -= HandleOnRewardedVideoAdClosed;
+	}
 	// Update is called once per frame
 	void Update () {
 	

@@ -29,7 +29,7 @@ public class CoolDownTiming : MonoBehaviour {
 		}
 	}
 	
-	public void  FixedUpdate () {
+	public void  LateUpdate () {
 		FormatTime(Time.realtimeSinceStartup - start_time);
 	}
 

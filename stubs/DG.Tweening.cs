@@ -18,7 +18,6 @@ namespace DG.Tweening {
 		}
 	}
 
-	// Rises and falls numJumps times on the way to its end.
 	public class Jump : MonoBehaviour {
 		public Vector3 from, to;
 		public float power, duration, time;

@@ -14,9 +14,8 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider : Collider {
-		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);
-		internal Vector3 min => transform.position + center - size / 2;
+		internal Vector3 min => transform.position - size / 2;
 		internal bool Overlaps(BoxCollider other) {
 			for (int k = 0; k < 3; k++) if (min[k] >= other.min[k] + other.size[k] || other.min[k] >= min[k] + size[k]) return false;
 			return true;
@@ -184,12 +183,13 @@ namespace UnityEngine.SceneManagement {
 		public string name;
 	}
 
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public static class SceneManager {
 		public static UnityAction<Scene, LoadSceneMode> sceneLoaded;
-		public static void LoadScene(string sceneName) {
-			Host.objects.RemoveAll(o => !Host.kept.Contains(o));
+		public static void LoadScene(string sceneName, Action build = null) {
+			Host.objects.FindAll(o => !Host.kept.Contains(o)).ForEach(o => { o.SendMessage("OnDestroy", null); Host.objects.Remove(o); });
+			build?.Invoke();
 			sceneLoaded?.Invoke(new Scene { name = sceneName }, LoadSceneMode.Single);
 		}
 	}

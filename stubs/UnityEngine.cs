@@ -169,6 +169,7 @@ namespace UnityEngine {
 			Triggers();
 			Send("Update");
 			Wake(w => w.y == null ? w.f < frame : w.y is WaitForSeconds s && s.due <= now + 1e-5);
+			Send("LateUpdate");
 			Wake(w => w.y is WaitForEndOfFrame);
 			Input.was = Input.mouse;
 		}

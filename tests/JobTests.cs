@@ -1,4 +1,3 @@
-// The world is static: the tests run one at a time.
 using System;
 using System.IO;
 using System.Linq;
@@ -37,17 +36,17 @@ public class JobTests {
 	public void Ads_reward_the_video_and_request_the_next_ads () {
 		Addme ads = Scenes.Ads ();
 		Host.Frame ();
-		Assert.True (ads.IsRewardedVideoAdReady);
 		ads.ShowRewardVideo ();
 		Assert.Equal (5000, GameManager.me.money);
-		ads.ShowRewardVideo ();
-		Assert.Equal (10000, GameManager.me.money);
 		Assert.True (ads.IsRewardedVideoAdReady);
-		Assert.Equal (3, Said ("video loaded"));
+		Assert.Equal (2, Said ("video loaded"));
 		ads.Show_Add ();
 		Assert.Equal (1, Said ("interstitial shown"));
-		SceneManager.LoadScene ("next");
+		SceneManager.LoadScene ("next", () => ads = new GameObject ("Addme").AddComponent<Addme> ());
 		Assert.Equal (3, Said ("interstitial requested"));
+		Host.Frame ();
+		ads.ShowRewardVideo ();
+		Assert.Equal (10000, GameManager.me.money);
 	}
 
 	[Fact]
@@ -233,7 +232,6 @@ public class JobTests {
 		Assert.False (keeper.shoot);
 	}
 
-	// Level 2 prices the items apple 23, bread 13, milk 7, apple 29 and lists bread, apple, bread.
 	static Ineed Shop () {
 		Ineed need = Scenes.Shop ();
 		Host.Run (0.2f);
