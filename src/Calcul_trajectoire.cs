@@ -41,8 +41,7 @@ public class Calcul_trajectoire : MonoBehaviour
 			// Each step lasts the time needed to cover segmentScale at the current speed; at zero
 			// speed it lasts zero.
 			float segTime = (segVelocity.sqrMagnitude != 0) ? segmentScale / segVelocity.magnitude : 0; 
-			Vector3 gra;
-			gra = Physics.gravity;
+			Vector3 gra = Physics.gravity;
 
 			if (!use_gravity) {
 				gra = Vector3.zero;
@@ -52,7 +51,7 @@ public class Calcul_trajectoire : MonoBehaviour
 			RaycastHit hit;  
 			// The ray reaches only one segment's length, so hits further along are found on later
 			// steps.
-			if (Physics.Raycast(segments[i-1], segVelocity, out hit, segmentScale,(int)layer)) { 
+			if (Physics.Raycast(segments[i-1], segVelocity, out hit, segmentScale,layer)) { 
 				_hitObject = hit.collider; 
 				collide++;
 
