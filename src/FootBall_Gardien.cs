@@ -83,7 +83,7 @@ public class FootBall_Gardien : MonoBehaviour {
 	/// side, then clamps x to that side's range.
 	/// </summary>
 	public Vector3 check_jump () {
-		float tmp = 1000;
+		float nearest = 1000;
 		Vector3 NewDestination = Vector3.zero;
 		Vector3 position = transform.position;
 		// A bot measures from x 2.5 but clamps to x -80 to -2; a player measures from -2.5 but
@@ -95,8 +95,8 @@ public class FootBall_Gardien : MonoBehaviour {
 		}
 		foreach (Vector3 A in ballon.segments) {
 			float C = Vector3.Distance (A, position);
-			if (C < tmp) {
-				tmp = C;
+			if (C < nearest) {
+				nearest = C;
 				NewDestination = A;
 			} 
 		}
@@ -142,10 +142,10 @@ public class FootBall_Gardien : MonoBehaviour {
 		if (ff == foot.off) {
 
 		} else if (ff == foot.Runne) {
-			float newerer = Vector3.Distance (ballon.transform.position, start_pos);
+			float ball_from_start = Vector3.Distance (ballon.transform.position, start_pos);
 			// Within 5 units of its start point the keeper heads straight for the ball; otherwise
 			// it only tracks the ball along z.
-			if (newerer < 5) {
+			if (ball_from_start < 5) {
 				Vector3 po = ballon.transform.position;
 				po.y = 0;
 				Target.transform.position = po;
