@@ -39,7 +39,7 @@ public class Ineed : MonoBehaviour
 			// OnTriggerEnter parses this name back into an index into Price.
 			col.gameObject.name = _i.ToString();
 			// The upper bound is exclusive: level 2 gives prices 3 to 29.
-			Price.Add ( UnityEngine.Random.Range (GameManager.me.inlevel+1,(GameManager.me.inlevel+1)*10));
+			Price.Add ( Random.Range (GameManager.me.inlevel+1,(GameManager.me.inlevel+1)*10));
 			cc++;
         }
 
@@ -53,7 +53,6 @@ public class Ineed : MonoBehaviour
 			listneed [i].sprite = img [r];
 			img_need.Add (img [r]);
         }
-        cc = 0;
         foreach (Sprite c in img_need)
         {
             int cost = 10000;
@@ -66,7 +65,6 @@ public class Ineed : MonoBehaviour
                 }
             }
             total += cost;
-            cc++;
         }
         Debug.Log("Total Price" + total);
         money = total;
